@@ -113,7 +113,7 @@ public class Drag_Item : MonoBehaviour, IPointerDownHandler
                 }
                 if (up)
                 {
-                    if (currentSwip.y < Screen.height / 4 * 1)
+                    if (currentSwip.y > Screen.height / 4 * 1)
                     {
                         currentSwip.Normalize();
                         if (currentSwip.y > 0 && currentSwip.x > -0.5f && currentSwip.x < 0.5f)
@@ -132,7 +132,7 @@ public class Drag_Item : MonoBehaviour, IPointerDownHandler
                 }
                 if (left)
                 {
-                    if (currentSwip.y < Screen.width / 4 * 1)
+                    if (currentSwip.x < Screen.width / 4 * -1)
                     {
                         currentSwip.Normalize();
                         if (currentSwip.x < 0 && currentSwip.y > -0.5f && currentSwip.y < 0.5f)
@@ -154,7 +154,7 @@ public class Drag_Item : MonoBehaviour, IPointerDownHandler
                 }
                 if (right)
                 {
-                    if (currentSwip.y < Screen.width / 4 * -1)
+                    if (currentSwip.x > Screen.width / 4 * 1)
                     {
                         currentSwip.Normalize();
                         if (currentSwip.x > 0 && currentSwip.y > -1f && currentSwip.y < 1f)
