@@ -60,6 +60,7 @@ void Start()
 	GameManager.Instance.Hair=true;
 	GameManager.Instance.Crwn=true;
 	GameManager.Instance.Flwr=true;
+	GameManager.Instance.Brdr=true;
 
 	// While true, taps on the cake add no bites. Only the third Next press clears it.
 	Eat_It=true;
