@@ -4,6 +4,7 @@
 using System;
 using System.Globalization;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 
 public static class Program
@@ -77,9 +78,7 @@ public static class Program
     /// <summary>Position, scale, z rotation, sprite, sorting order, active and child count, or "not found".</summary>
     static string Show(string name)
     {
-        GameObject o = null;
-        foreach (GameObject candidate in Host.Objects)
-            if (candidate.name == name && o == null) o = candidate;
+        GameObject o = Host.Objects.FirstOrDefault(candidate => candidate.name == name);
         if (o == null) return name + ": not found";
         Transform t = o.transform;
         SpriteRenderer sprite = o.GetComponent<SpriteRenderer>();

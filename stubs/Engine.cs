@@ -164,7 +164,7 @@ namespace UnityEngine
 
         public bool isPlaying => Host.Now < until;
 
-        protected void Start(string kind)
+        protected void Begin(string kind)
         {
             until = loop ? double.PositiveInfinity : Host.Now + length;
             Host.Print(kind + " " + name);
@@ -175,13 +175,13 @@ namespace UnityEngine
 
     public class AudioSource : BlankClip
     {
-        public void Play() => Start("sound");
+        public void Play() => Begin("sound");
         public void Pause() => Stop();
     }
 
     public class ParticleSystem : BlankClip
     {
-        public void Play() => Start("effect");
+        public void Play() => Begin("effect");
 
         /// <summary>
         /// While it plays, the effect hits the first collider straight below it, not its own object

@@ -64,16 +64,16 @@ namespace UnityEngine
         public Component AddComponent(Type type)
         {
             foreach (RequireComponent required in type.GetCustomAttributes(typeof(RequireComponent), true))
-                if (Find(required.type) == null) AddComponent(required.type);
+                if (Get(required.type) == null) AddComponent(required.type);
             var component = (Component)Activator.CreateInstance(type, true);
             Attach(component);
             Host.Awake(component);
             return component;
         }
 
-        public T GetComponent<T>() where T : Component => (T)Find(typeof(T));
+        public T GetComponent<T>() where T : Component => (T)Get(typeof(T));
 
-        Component Find(Type type) => components.Find(c => type.IsInstanceOfType(c) && !c.destroyed);
+        Component Get(Type type) => components.Find(c => type.IsInstanceOfType(c) && !c.destroyed);
 
         /// <summary>Finds an active object by its exact name.</summary>
         public static GameObject Find(string name) =>
