@@ -32,7 +32,7 @@ namespace UnityEngine
 
         public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
         {
-            GameObject copy = ((GameObject)original).Clone();
+            GameObject copy = ((GameObject)original).Clone(original.name + "(Clone)");
             copy.transform.position = position;
             return copy;
         }
@@ -96,9 +96,9 @@ namespace UnityEngine
         }
 
         /// <summary>A copy of this object, its components and children, in the scene.</summary>
-        internal GameObject Clone()
+        internal GameObject Clone(string copyName)
         {
-            var copy = new GameObject(name + "(Clone)") { tag = tag, activeSelf = activeSelf };
+            var copy = new GameObject(copyName) { tag = tag, activeSelf = activeSelf };
             copy.transform.localScale = transform.localScale;
             copy.transform.eulerAngles = transform.eulerAngles;
             var added = new List<Component>();
@@ -106,8 +106,7 @@ namespace UnityEngine
                 if (!(c is Transform)) { Component clone = c.CloneFor(copy); copy.components.Add(clone); added.Add(clone); }
             for (int i = 0; i < transform.childCount; i++)
             {
-                GameObject child = transform.GetChild(i).gameObject.Clone();
-                child.name = transform.GetChild(i).name;
+                GameObject child = transform.GetChild(i).gameObject.Clone(transform.GetChild(i).name);
                 child.transform.SetParent(copy.transform);
                 child.transform.localPosition = transform.GetChild(i).localPosition;
             }
