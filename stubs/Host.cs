@@ -35,6 +35,9 @@ namespace UnityEngine
 
         internal static double Now => frame / 60.0;
 
+        /// <summary>Whether simulated time has come to due, allowing for rounding in the sum of frames.</summary>
+        static bool Reached(double due) => Now >= due - 1e-6;
+
         /// <summary>Every object of the scene and of the kept ones, active or not.</summary>
         public static IReadOnlyList<GameObject> Objects => objects;
 
@@ -76,7 +79,7 @@ namespace UnityEngine
             foreach (Routine r in routines.ToArray())
             {
                 if (r.owner.destroyed) routines.Remove(r);
-                else if (r.frame != frame && Now >= r.due - 1e-6 && !Advance(r)) routines.Remove(r);
+                else if (r.frame != frame && Reached(r.due) && !Advance(r)) routines.Remove(r);
             }
             foreach (MonoBehaviour b in LiveBehaviours()) b.Call("LateUpdate", null);
             EndOfFrame();
@@ -138,7 +141,7 @@ namespace UnityEngine
         static void EndOfFrame()
         {
             foreach (var d in doomed.ToArray())
-                if (Now >= d.due - 1e-6) { doomed.Remove(d); Kill(d.target); }
+                if (Reached(d.due)) { doomed.Remove(d); Kill(d.target); }
             if (pendingScene < 0) return;
             int scene = pendingScene;
             pendingScene = -1;
