@@ -53,13 +53,13 @@ public static class Program
                     Frame(pointer, false);
                     break;
                 case "key" when w.Length > 1 && w[1] == "Escape":
-                    Frame(pointer, held, true);
+                    for (int i = w.Length > 2 ? int.Parse(w[2]) : 1; i > 0 && !Host.Quit; i--) Frame(pointer, held, true);
                     break;
                 case "wait":
                     for (int i = (int)Math.Round(Number(w[1]) * 60); i > 0 && !Host.Quit; i--) Frame(pointer, held);
                     break;
                 case "show":
-                    output.WriteLine(Show(w[1]));
+                    output.WriteLine(w[1] == "Cursor" ? "Cursor: visible " + Cursor.visible : Show(w[1]));
                     break;
                 default:
                     output.WriteLine("unknown command: " + line);

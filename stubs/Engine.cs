@@ -34,7 +34,7 @@ namespace UnityEngine
     /// <summary>Set by the host each frame.</summary>
     public static class Input
     {
-        static bool held, wasHeld, escape;
+        static bool held, wasHeld, escape, wasEscape;
 
         public static Vector3 mousePosition { get; private set; }
 
@@ -42,11 +42,13 @@ namespace UnityEngine
         public static bool GetMouseButtonDown(int button) => held && !wasHeld;
         public static bool GetMouseButtonUp(int button) => !held && wasHeld;
         public static bool GetKey(KeyCode key) => escape;
+        public static bool GetKeyDown(KeyCode key) => escape && !wasEscape;
 
         internal static void Set(Vector3 mouse, bool button, bool escapeHeld)
         {
             wasHeld = held;
             held = button;
+            wasEscape = escape;
             escape = escapeHeld;
             mousePosition = mouse;
         }

@@ -51,6 +51,7 @@ namespace UnityEngine
             pressed = null;
             frame = 0;
             Quit = false;
+            Cursor.visible = true;
             Input.Set(Vector3.zero, false, false);
             buildScene = build;
             Out = output;
