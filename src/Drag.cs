@@ -61,7 +61,8 @@ public class Drag : MonoBehaviour
         
         if(gameObject.transform.name=="Milk")
         {
-         // Each ingredient's shadow drops to order 0 while it is held and returns to 2 on release.
+         // Each ingredient's shadow drops to order 0 while it is held and returns to 2 on release,
+         // or when it enters the bowl.
          // The names must match exactly: Salt uses "S1_Sh" because "S_Sh" already belongs to
          // Sugar.
          GameObject.Find("M_Sh").GetComponent<SpriteRenderer>().sortingOrder=0; 
@@ -129,7 +130,10 @@ public class Drag : MonoBehaviour
                             {
                                 // The component is removed before the coroutine starts, so the
                                 // pour fires once. Removal takes effect at the end of the frame,
-                                // so the rest of this call still runs.
+                                // so the rest of this call still runs. OnMouseUp won't run for
+                                // this press, so the cursor and the shadow are restored here.
+                                Cursor.visible = true;
+                                GameObject.Find("M_Sh").GetComponent<SpriteRenderer>().sortingOrder=2;
                                 Destroy(gameObject.GetComponent<Drag>());
                                 // The coroutine is started by name on Scene1, so renaming the
                                 // method there breaks this only at runtime, with no compile error.
@@ -153,6 +157,8 @@ public class Drag : MonoBehaviour
                     {
                         if (gameObject.transform.position.y < 2.82f)
                         {
+                            Cursor.visible = true;
+                            GameObject.Find("P_Sh").GetComponent<SpriteRenderer>().sortingOrder=2;
                             Destroy(gameObject.GetComponent<Drag>());
                             GameObject.Find("Scene1").GetComponent<Scene1>().StartCoroutine("Rotate_Powder");
                         }          
@@ -174,6 +180,8 @@ public class Drag : MonoBehaviour
                     {
                         if (gameObject.transform.position.y < 2.82f)
                         {
+                            Cursor.visible = true;
+                            GameObject.Find("S_Sh").GetComponent<SpriteRenderer>().sortingOrder=2;
                             Destroy(gameObject.GetComponent<Drag>());
                             GameObject.Find("Scene1").GetComponent<Scene1>().StartCoroutine("Rotate_Sugar");
                         }          
@@ -195,6 +203,8 @@ public class Drag : MonoBehaviour
                     {
                         if (gameObject.transform.position.y < 2.82f)
                         {
+                            Cursor.visible = true;
+                            GameObject.Find("F_Sh").GetComponent<SpriteRenderer>().sortingOrder=2;
                             Destroy(gameObject.GetComponent<Drag>());
                             GameObject.Find("Scene1").GetComponent<Scene1>().StartCoroutine("Rotate_Flour");
                         }          
@@ -216,6 +226,8 @@ public class Drag : MonoBehaviour
                     {
                         if (gameObject.transform.position.y < 2.82f)
                         {
+                            Cursor.visible = true;
+                            GameObject.Find("B_Sh").GetComponent<SpriteRenderer>().sortingOrder=2;
                             Destroy(gameObject.GetComponent<Drag>());
                             GameObject.Find("Scene1").GetComponent<Scene1>().StartCoroutine("Rotate_Butter");
                         }          
@@ -237,6 +249,8 @@ public class Drag : MonoBehaviour
                     {
                         if (gameObject.transform.position.y < 2.82f)
                         {
+                            Cursor.visible = true;
+                            GameObject.Find("S1_Sh").GetComponent<SpriteRenderer>().sortingOrder=2;
                             Destroy(gameObject.GetComponent<Drag>());
                             GameObject.Find("Scene1").GetComponent<Scene1>().StartCoroutine("Rotate_Salt");
                         }          
@@ -260,14 +274,17 @@ public class Drag : MonoBehaviour
                         {
                             // Both eggs share one rectangle; the name picks which Scene1 coroutine
                             // moves the egg.
+                            Cursor.visible = true;
                             Destroy(gameObject.GetComponent<Drag>());
                             if (gameObject.transform.name == "Egg1")
                             {
+                                GameObject.Find("E1_Sh").GetComponent<SpriteRenderer>().sortingOrder=2;
                                 GameObject.Find("Scene1").GetComponent<Scene1>().StartCoroutine("Move_Egg1");
                             
                             }
                             if(gameObject.transform.name == "Egg2")
                             {
+                                GameObject.Find("E2_Sh").GetComponent<SpriteRenderer>().sortingOrder=2;
                                 GameObject.Find("Scene1").GetComponent<Scene1>().StartCoroutine("Move_Egg2");
                             }
                         }          
@@ -406,6 +423,7 @@ public class Drag : MonoBehaviour
                             // Bowl2 is one-shot like the ingredients, but it hands off to
                             // Scene3.Move_Bowl, so a "Scene3" object must exist when Bowl2 is
                             // dragged.
+                            Cursor.visible = true;
                             Destroy(gameObject.GetComponent<Drag>());
                             GameObject.Find("Scene3").GetComponent<Scene3>().Move_Bowl();
                         }          

@@ -7,12 +7,15 @@ public class Scene1Tests
     {
         string output = Play.Run(Play.ToScene1 + Play.Drag("-1.3 -3", "-0.2 0.9") + "show Powder\n"
             + "press -2.3 0.4\nmove -2.5 -2 5\nshow M_Sh\nrelease\nwait 0.3\nshow M_Sh\nshow Milk\n"
-            + Play.Pours + "show Milk_L\nshow B1\nshow Slat_L\nshow Salt\nshow Egg1\n");
+            + Play.Pours + "show Milk_L\nshow B1\nshow Slat_L\nshow Salt\nshow Egg1\nshow M_Sh\nshow Cursor\n");
 
         Assert.StartsWith("Powder: position (-1.30, -3.00", Play.Shown(output, "Powder")[0]);
         Assert.Contains("order 0", Play.Shown(output, "M_Sh")[0]);
         Assert.Contains("order 2", Play.Shown(output, "M_Sh")[1]);
         Assert.StartsWith("Milk: position (-2.30, 0.40", Play.Shown(output, "Milk")[0]);
+        // An ingredient poured into the bowl gives back the cursor and its shadow's order.
+        Assert.Contains("order 2", Play.Shown(output, "M_Sh")[2]);
+        Assert.Equal("Cursor: visible True", Play.Shown(output, "Cursor")[0]);
         Play.InOrder(output, "effect Particle_Milk", "sound Milk_S", "effect Particle_Powder", "effect Particle_Sugar",
             "effect Particle_Flour", "sound Salt_S", "effect Particle_Salt",
             "Milk_L: position (-0.20, -0.40, 0.00) scale (1.00, 1.00", "B1: position (-0.59, -0.52",

@@ -18,7 +18,7 @@ public class Scene2And3Tests
     public void TheBowlInTheOvenBakesWhenOnIsTappedAndComesOutWhenTheTimerIsFull()
     {
         string output = Play.Run(Play.ToScene3 + "wait 1.2\ntap 1.6 3.3\nwait 0.1\ntap -0.34 1.67\nwait 1\nshow Door\n"
-            + Play.Drag("-0.456 -2.068", "-0.3 -1", 5) + "wait 0.5\nshow Bowl2\n" + Play.BowlIntoOven + "show Bowl2\nshow Door\n"
+            + Play.Drag("-0.456 -2.068", "-0.3 -1", 5) + "wait 0.5\nshow Bowl2\n" + Play.BowlIntoOven + "show Bowl2\nshow Door\nshow Cursor\n"
             + "tap 1.6 3.3\nwait 3\nshow Bar\nwait 7.5\nshow Door\nshow Bowl2\nshow Next\ntap 2.38 1.31\nwait 0.6\n");
 
         Play.InOrder(output, "scene 3", "ad chartboost", "effect Particle_1", "sound Click_Sound", "Door: position (3.57, 1.67",
@@ -26,5 +26,6 @@ public class Scene2And3Tests
             "sound Timer_S", "Bar: position (-0.4", "effect Particle_2", "sound Clapping_S", "Door: position (-0.34, 1.67",
             "Bowl2: position (-0.46, -2.07", "Next: position (2.38, 1.31", "scene 4");
         Assert.Equal(1, Play.Count(output, "sound Timer_S"));
+        Assert.Equal("Cursor: visible True", Play.Shown(output, "Cursor")[0]);
     }
 }
