@@ -60,7 +60,7 @@ public class Main_Menu : MonoBehaviour
 	void Update () 
 	{
 		// On Android, Back arrives as Escape.
-		if (Input.GetKey (KeyCode.Escape))
+		if (Input.GetKeyDown (KeyCode.Escape))
 		{
 
 			Destroy (GameObject.Find ("Bg_Sound"));

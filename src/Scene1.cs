@@ -276,9 +276,9 @@ public class Scene1 : MonoBehaviour
 
     private void Update()
     {
-        // GetKey is true on every frame the key is held, so LoadScene may be called on several
-        // frames.
-        if (Input.GetKey(KeyCode.Escape))
+        // GetKeyDown is true only on the frame the key goes down, so a held key loads the menu
+        // once and doesn't carry on into the menu's own Escape check.
+        if (Input.GetKeyDown(KeyCode.Escape))
         {
             SceneManager.LoadScene(0);
         }

@@ -73,9 +73,9 @@ public class Scene2 : MonoBehaviour
 
     private void Update()
     {
-        if (Input.GetKey(KeyCode.Escape))
+        if (Input.GetKeyDown(KeyCode.Escape))
         {
-            // Goes back to scene 1 while Escape is held.
+            // Goes back to scene 1 when Escape is pressed.
             SceneManager.LoadScene(1);
         }
     }

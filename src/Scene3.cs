@@ -83,7 +83,7 @@ public class Scene3 : MonoBehaviour
 	void Update ()
 	{
 		// Escape returns to scene 2.
-		if (Input.GetKey (KeyCode.Escape))
+		if (Input.GetKeyDown (KeyCode.Escape))
 			SceneManager.LoadScene (2);
 
 		if (!Start_Bar) {

@@ -31,8 +31,9 @@ public class MenuTests
         Assert.Empty(Play.Shown(output, "Doll"));
         Assert.DoesNotContain(Host.Objects, o => o.name == "Bg_Sound" || o.name == "ADsinit");
 
-        output = Play.Run(Play.ToScene3 + "key Escape\nwait 0.1\nkey Escape\nwait 0.1\nkey Escape\nwait 0.1\nkey Escape\n");
+        // Held for a few frames, Back still goes back only one scene.
+        output = Play.Run(Play.ToScene3 + "key Escape 3\nshow Bowl1\nwait 0.1\nkey Escape 3\nwait 0.1\nkey Escape 3\nshow Play\nwait 0.1\nkey Escape 3\n");
 
-        Play.InOrder(output, "scene 3", "scene 2", "scene 1", "scene 0", "quit");
+        Play.InOrder(output, "scene 3", "scene 2", "Bowl1: position", "scene 1", "scene 0", "Play: position", "quit");
     }
 }
