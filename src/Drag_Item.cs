@@ -157,7 +157,7 @@ public class Drag_Item : MonoBehaviour, IPointerDownHandler
                     if (currentSwip.x > Screen.width / 4 * 1)
                     {
                         currentSwip.Normalize();
-                        if (currentSwip.x > 0 && currentSwip.y > -1f && currentSwip.y < 1f)
+                        if (currentSwip.x > 0 && currentSwip.y > -0.5f && currentSwip.y < 0.5f)
                         {
                             Debug.Log("right swipe");
                             if (!inst)
