@@ -11,9 +11,9 @@ using UnityEngine.UI;
 public class Drag_Item : MonoBehaviour, IPointerDownHandler
 {
 
-    Vector2 firstPresPos;
+    Vector2 firstPressPos;
     Vector2 secondPressPos;
-    Vector2 currentSwip;
+    Vector2 currentSwipe;
     public ScrollRect srct;
     public GameObject preFabInst;
 
@@ -34,11 +34,11 @@ public class Drag_Item : MonoBehaviour, IPointerDownHandler
 
     void Update()
     {
-        // SwipeDedection runs before Drags so that an object spawned this frame is moved to the
+        // SwipeDetection runs before Drags so that an object spawned this frame is moved to the
         // pointer's world position before it is drawn.
         if (Input.GetMouseButton(0))
         {
-            SwipeDedection();
+            SwipeDetection();
             Drags();
         }
         if (Input.GetMouseButtonUp(0))
@@ -55,7 +55,7 @@ public class Drag_Item : MonoBehaviour, IPointerDownHandler
     {
         // Start point of the swipe in screen pixels. OnPointerDown fires only for a press that
         // hits this object through the EventSystem.
-        firstPresPos = new Vector2(Input.mousePosition.x, Input.mousePosition.y);
+        firstPressPos = new Vector2(Input.mousePosition.x, Input.mousePosition.y);
         Obj_Gen = true;
         Obj_Drag = false;
         // Clearing inst allows exactly one spawn for this press.
@@ -68,11 +68,11 @@ public class Drag_Item : MonoBehaviour, IPointerDownHandler
     }
     public void OnDrag(PointerEventData eventData)
     {
-        if (currentSwip.y < 0 && currentSwip.x > -0.5f && currentSwip.x < 0.5f)
+        if (currentSwipe.y < 0 && currentSwipe.x > -0.5f && currentSwipe.x < 0.5f)
         {
         }
     }
-    public void SwipeDedection()
+    public void SwipeDetection()
     {
         // Obj_Gen is cleared on spawn and on release, so detection stops once an object exists or
         // the button is up.
@@ -81,19 +81,19 @@ public class Drag_Item : MonoBehaviour, IPointerDownHandler
             secondPressPos = new Vector2(Input.mousePosition.x, Input.mousePosition.y);
             // Raw pixel delta from the press point. It is normalized only inside a branch, after
             // the distance test.
-            currentSwip = new Vector2(secondPressPos.x - firstPresPos.x, secondPressPos.y - firstPresPos.y);
+            currentSwipe = new Vector2(secondPressPos.x - firstPressPos.x, secondPressPos.y - firstPressPos.y);
             if (!inst)
             {
                 if (down)
                 {
                     // Screen.height / 4 is integer division: on a 1920-pixel-high screen the
                     // finger must move more than 480 px downward.
-                    if (currentSwip.y < Screen.height / 4 * -1)
+                    if (currentSwipe.y < Screen.height / 4 * -1)
                     {
-                        currentSwip.Normalize();
+                        currentSwipe.Normalize();
                         // After normalizing, |x| < 0.5 means the swipe is within 30 degrees of
                         // straight down, since sin 30° = 0.5.
-                        if (currentSwip.y < 0 && currentSwip.x > -0.5f && currentSwip.x < 0.5f)
+                        if (currentSwipe.y < 0 && currentSwipe.x > -0.5f && currentSwipe.x < 0.5f)
                         {
                             Debug.Log("down swipe");
                             if (!inst)
@@ -113,10 +113,10 @@ public class Drag_Item : MonoBehaviour, IPointerDownHandler
                 }
                 if (up)
                 {
-                    if (currentSwip.y > Screen.height / 4 * 1)
+                    if (currentSwipe.y > Screen.height / 4 * 1)
                     {
-                        currentSwip.Normalize();
-                        if (currentSwip.y > 0 && currentSwip.x > -0.5f && currentSwip.x < 0.5f)
+                        currentSwipe.Normalize();
+                        if (currentSwipe.y > 0 && currentSwipe.x > -0.5f && currentSwipe.x < 0.5f)
                         {
                             Debug.Log("up swipe");
                             if (!inst)
@@ -132,10 +132,10 @@ public class Drag_Item : MonoBehaviour, IPointerDownHandler
                 }
                 if (left)
                 {
-                    if (currentSwip.x < Screen.width / 4 * -1)
+                    if (currentSwipe.x < Screen.width / 4 * -1)
                     {
-                        currentSwip.Normalize();
-                        if (currentSwip.x < 0 && currentSwip.y > -0.5f && currentSwip.y < 0.5f)
+                        currentSwipe.Normalize();
+                        if (currentSwipe.x < 0 && currentSwipe.y > -0.5f && currentSwipe.y < 0.5f)
                         {
                             Debug.Log("left swipe");
                             if (!inst)
@@ -154,10 +154,10 @@ public class Drag_Item : MonoBehaviour, IPointerDownHandler
                 }
                 if (right)
                 {
-                    if (currentSwip.x > Screen.width / 4 * 1)
+                    if (currentSwipe.x > Screen.width / 4 * 1)
                     {
-                        currentSwip.Normalize();
-                        if (currentSwip.x > 0 && currentSwip.y > -0.5f && currentSwip.y < 0.5f)
+                        currentSwipe.Normalize();
+                        if (currentSwipe.x > 0 && currentSwipe.y > -0.5f && currentSwipe.y < 0.5f)
                         {
                             Debug.Log("right swipe");
                             if (!inst)
