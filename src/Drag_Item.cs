@@ -43,9 +43,9 @@ public class Drag_Item : MonoBehaviour, IPointerDownHandler
         }
         if (Input.GetMouseButtonUp(0))
         {
-            // The drop must be resolved before move is cleared, because EggsUp_Func works only on
+            // The drop must be resolved before move is cleared, because ItemUp_Func works only on
             // move.
-            EggsUp_Func();
+            ItemUp_Func();
             srct.enabled = true;
             move = null;
             Obj_Gen = false;
@@ -197,7 +197,7 @@ public class Drag_Item : MonoBehaviour, IPointerDownHandler
     /// Each tag has its own world-space rectangle with exclusive bounds; outside it, the item falls
     /// away.
     /// </summary>
-    public void EggsUp_Func()
+    public void ItemUp_Func()
     {
         if (inst == true)
         {
@@ -254,12 +254,12 @@ public class Drag_Item : MonoBehaviour, IPointerDownHandler
                         }
                         else
                         {
-                            MyElsePart();
+                            Fall_Away();
                         }
                     }
                     else
                     {
-                        MyElsePart();
+                        Fall_Away();
                     }
                 }
                 else if (move.transform.tag == "Hair")
@@ -300,12 +300,12 @@ public class Drag_Item : MonoBehaviour, IPointerDownHandler
                         }
                         else
                         {
-                            MyElsePart();
+                            Fall_Away();
                         }
                     }
                     else
                     {
-                        MyElsePart();
+                        Fall_Away();
                     }
                 }
                 else if (move.transform.tag == "Crown")
@@ -344,12 +344,12 @@ public class Drag_Item : MonoBehaviour, IPointerDownHandler
                         }
                         else
                         {
-                            MyElsePart();
+                            Fall_Away();
                         }
                     }
                     else
                     {
-                        MyElsePart();
+                        Fall_Away();
                     }
                 }
                 else if (move.transform.tag == "Belt")
@@ -388,12 +388,12 @@ public class Drag_Item : MonoBehaviour, IPointerDownHandler
                         }
                         else
                         {
-                            MyElsePart();
+                            Fall_Away();
                         }
                     }
                     else
                     {
-                        MyElsePart();
+                        Fall_Away();
                     }
                 }
                 else if (move.transform.tag == "Borders")
@@ -434,12 +434,12 @@ public class Drag_Item : MonoBehaviour, IPointerDownHandler
                         }
                         else
                         {
-                            MyElsePart();
+                            Fall_Away();
                         }
                     }
                     else
                     {
-                        MyElsePart();
+                        Fall_Away();
                     }
                 }
                 else if (move.transform.tag == "Buket")
@@ -479,12 +479,12 @@ public class Drag_Item : MonoBehaviour, IPointerDownHandler
                         }
                         else
                         {
-                            MyElsePart();
+                            Fall_Away();
                         }
                     }
                     else
                     {
-                        MyElsePart();
+                        Fall_Away();
                     }
                 }
                 else if (move.transform.tag == "Flower")
@@ -508,18 +508,18 @@ public class Drag_Item : MonoBehaviour, IPointerDownHandler
                         }
                         else
                         {
-                            MyElsePart();
+                            Fall_Away();
                         }
                     }
                     else
                     {
-                        MyElsePart();
+                        Fall_Away();
                     }
                 }
                 else
                 {
                     // Tags with no slot always fall away.
-                    MyElsePart();
+                    Fall_Away();
                 }
 
 
@@ -531,7 +531,7 @@ public class Drag_Item : MonoBehaviour, IPointerDownHandler
     /// check. The object is then left to physics and is destroyed 1 s later on its own; Update
     /// clears move at release.
     /// </summary>
-    void MyElsePart()
+    void Fall_Away()
     {
         move.AddComponent<Rigidbody>();
         // The force direction comes from this tray item's transform, not from the dropped object.
