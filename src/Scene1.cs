@@ -252,7 +252,7 @@ public class Scene1 : MonoBehaviour
         GameObject.Find("Milk_L").GetComponent<tk2dSpriteAnimator>().AnimationCompleted = Call_Next;
     }
 
-    void Call_Next(tk2dSpriteAnimator arg1, tk2dSpriteAnimationClip arg2) {
+    void Call_Next(tk2dSpriteAnimator animator, tk2dSpriteAnimationClip clip) {
         // Removes dragging so the spoon can't be picked up again while it slides off.
         Destroy(Spoon.GetComponent<Drag>());
         Spoon.transform.DOMove(new Vector3(7.53f, 0, -1), 0.5f).SetEase(Ease.Linear);

@@ -38,7 +38,7 @@ public class Scene2 : MonoBehaviour
     /// Runs when the Layer animation finishes. It sends the bowls out, shows Next, and stops the
     /// mixing effects.
     /// </summary>
-    void Call_Next(tk2dSpriteAnimator arg1, tk2dSpriteAnimationClip arg2) {
+    void Call_Next(tk2dSpriteAnimator animator, tk2dSpriteAnimationClip clip) {
         
         Next.transform.DOMove(new Vector3(2.2f, 2.91f, -1), 0.5f).SetEase(Ease.Linear).SetDelay(0.3f);
 

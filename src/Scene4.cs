@@ -75,18 +75,18 @@ void Start()
 }
 
 	/// <summary>
-	/// fork is 1-based. Froks[fork-1] needs 1 &lt;= fork &lt;= Froks.Length, and 0 would index -1.
+	/// frok is 1-based. Froks[frok-1] needs 1 &lt;= frok &lt;= Froks.Length, and 0 would index -1.
 	/// </summary>
-	public void Select_Frok(int fork)
+	public void Select_Frok(int frok)
 	{
-		Frok_Val=fork;
+		Frok_Val=frok;
 		// Choosing a frosting resets the wipe count and brings back every mask, so the wipe stage
 		// runs again over the new frosting.
 		Count=0;
 
 		Panel[0].SetActive(false);
 
-		Cake1.GetComponent<SpriteRenderer>().sprite=Froks[fork-1];
+		Cake1.GetComponent<SpriteRenderer>().sprite=Froks[frok-1];
 
 		for(int i=0;i<GameObject.Find("Masks").transform.childCount;i++)
 		{
@@ -179,20 +179,20 @@ void Start()
 		Next.transform.DOMove(new Vector3(-7.53f,-0.71f,0),0.2f).SetEase(Ease.Linear);
 	}
 	/// <summary>
-	/// one is a Panel index from 2 to 7. IndPos[one-2] then needs at least 6 entries, for example
-	/// one=4 uses IndPos[2].
+	/// index is a Panel index from 2 to 7. IndPos[index-2] then needs at least 6 entries, for
+	/// example index=4 uses IndPos[2].
 	/// </summary>
-	void Click_One(int one)
+	void Click_One(int index)
 	{
 		for(int i=2;i<8;i++)
 		{
 			Panel[i].SetActive(false);
 		}
-		Panel[one].SetActive(true);
+		Panel[index].SetActive(true);
 		GameObject.Find("Ind").transform.GetComponent<SpriteRenderer>().sortingOrder=20;
 
         Ind.transform.DOMove(new Vector3(1.2f, -3.35f, -1), 0.1f).SetEase(Ease.Linear);
-        Ind.transform.DOMove(IndPos[one-2], 1.3f).SetEase(Ease.Linear).SetDelay(0.1f).SetLoops(-1,LoopType.Restart);
+        Ind.transform.DOMove(IndPos[index-2], 1.3f).SetEase(Ease.Linear).SetDelay(0.1f).SetLoops(-1,LoopType.Restart);
 
 		GameObject.Find("Click_Sound2").GetComponent<AudioSource>().Play();
 	}
@@ -302,8 +302,8 @@ void Start()
 			{
 				if(!Eat_It)
 				{
-					GameObject E=(GameObject)Instantiate(Eat, Position, Quaternion.identity);
-					E.transform.parent=GameObject.Find("Eat_Mask").transform;
+					GameObject bite=(GameObject)Instantiate(Eat, Position, Quaternion.identity);
+					bite.transform.parent=GameObject.Find("Eat_Mask").transform;
 
 					EatTxt.transform.DOMove(new Vector3(0, 6.54f, 0), 0.5f).SetEase(Ease.Linear);
 
