@@ -110,8 +110,7 @@ public class Drag : MonoBehaviour
     {
         Vector3 curScreenPoint = new Vector3(Input.mousePosition.x, Input.mousePosition.y, screenPoint.z);
 
-        Vector3 curPosition = Camera.main.ScreenToWorldPoint(curScreenPoint) + offset;
-        transform.position = curPosition;
+        transform.position = Camera.main.ScreenToWorldPoint(curScreenPoint) + offset;
         if (ActionMoveEvent != null)
             ActionMoveEvent ();	
 

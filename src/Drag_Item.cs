@@ -184,8 +184,7 @@ public class Drag_Item : MonoBehaviour, IPointerDownHandler
             Vector3 pos = Camera.main.ScreenToWorldPoint(Input.mousePosition);
             // z is forced to 0 so the dragged sprite stays on the scene's z = 0 plane, whatever
             // depth the conversion returns.
-            Vector3 temMouPos = new Vector3(pos.x, pos.y, 0f);
-            move.transform.position = temMouPos;
+            move.transform.position = new Vector3(pos.x, pos.y, 0f);
             // The tray stops scrolling while an item is dragged. Update turns it back on at
             // release.
             srct.enabled = false;
